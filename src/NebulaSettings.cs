@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class NebulaSettings : MonoBehaviour {
@@ -158,8 +159,9 @@ public class NebulaSettings : MonoBehaviour {
 	}
 
 	public void SetCamOffset (string offset) {
+		// Read with a dot in every culture, as the swipes send it.
 		// Unparsable text leaves the offset at 0, the left end.
-		float.TryParse(offset, out camOffsetFactor);
+		float.TryParse(offset, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out camOffsetFactor);
 	}
 
 	public void SetSimulateCamOffset (string swipe) {

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -93,6 +94,8 @@ public class NebulaSettingsTests {
 	[Fact]
 	public void SimulatedSwipesStepOneOffsetAtATime() {
 		cam.camSpeed = 1;
+		// A comma-decimal culture reads the swipes' offsets the same.
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		foreach(var (swipe, x) in new[] { ("LEFT", 5f), ("LEFT", 5f), ("RIGHT", 0f), ("RIGHT", -5f), ("RIGHT", -5f), ("LEFT", 0f), ("left", 0f) }) {
 			cam.SetSimulateCamOffset(swipe);
 			Assert.Equal(x, Frame());
